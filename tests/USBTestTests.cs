@@ -11,8 +11,9 @@ namespace USBTest
     /// </summary>
     public class RunTests : IDisposable
     {
-        static readonly string Root = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../.."));
+        internal static readonly string Root = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../.."));
         static readonly string ExeDir = Path.Combine(Root, "src/bin/Debug/net48");
+        static readonly string ExeLog = Path.Combine(ExeDir, "log.txt");
         readonly string dir = Directory.CreateTempSubdirectory("usbtest").FullName;
 
         public void Dispose() => Directory.Delete(dir, true);
@@ -77,26 +78,24 @@ namespace USBTest
         [Fact]
         public void NoArgumentsLogBesideExe()
         {
-            string log = Path.Combine(ExeDir, "log.txt");
-            File.Delete(log);
+            File.Delete(ExeLog);
             Assert.Equal(0, Run());
-            Assert.EndsWith("[Storage] Error: Source file not set.", Assert.Single(Log(log)));
+            Assert.EndsWith("[Storage] Error: Source file not set.", Assert.Single(Log(ExeLog)));
         }
 
         [Fact]
         public void TooFewArgumentsLogNothing()
         {
-            string log = Path.Combine(ExeDir, "log.txt");
-            File.Delete(log);
+            File.Delete(ExeLog);
             Assert.Equal(0, Run("", "", "", Source(), "1", "USB1", Device("usb1"), "Storage"));
-            Assert.False(File.Exists(log));
+            Assert.False(File.Exists(ExeLog));
             Assert.False(File.Exists(Path.Combine(dir, "usb1/a.bin")));
         }
     }
 
     public class LanguageTests
     {
-        static readonly string Xml = Path.Combine(AppContext.BaseDirectory, "../../../../src/Language.xml");
+        static readonly string Xml = Path.Combine(RunTests.Root, "src/Language.xml");
 
         static CLanguage Read(string path, string language)
         {
