@@ -254,15 +254,15 @@ namespace USBTest
                 CommonAPI.Common.WriteLogFile(m_sLogFile, m_sSection, "info", i.ToString() + " [" + m_sTargetPath[i] + "]");
                 if (!string.IsNullOrEmpty(m_sTargetPath[i]))
                 {
-                    //ほぞんのファイルを削除
-                    if (File.Exists(m_sTargetPath[i]))
-                    {
-                        File.Delete(m_sTargetPath[i]);
-                    }
-                    //ファイルをコピー
                     try
                     {
-                        // A failed copy marks this device as failed and moves on to the next one.
+                        //ほぞんのファイルを削除
+                        if (File.Exists(m_sTargetPath[i]))
+                        {
+                            File.Delete(m_sTargetPath[i]);
+                        }
+                        //ファイルをコピー
+                        // A failed delete or copy marks this device as failed and moves on to the next one.
                         File.Copy(m_sSourcePath, m_sTargetPath[i]);
                     }
                     catch (Exception)
@@ -401,8 +401,8 @@ namespace USBTest
             int file1byte = 0;
             int file2byte = 0;
 
-            using (FileStream fs1 = new FileStream(file1, FileMode.Open))
-            using (FileStream fs2 = new FileStream(file2, FileMode.Open))
+            using (FileStream fs1 = new FileStream(file1, FileMode.Open, FileAccess.Read))
+            using (FileStream fs2 = new FileStream(file2, FileMode.Open, FileAccess.Read))
             {
                 //ファイルサイズが異なる場合
                 if (fs1.Length != fs2.Length)

@@ -20,7 +20,8 @@ namespace USBTest
 
         static int Run(params string[] args)
         {
-            var info = new ProcessStartInfo("mono") { UseShellExecute = false };
+            // Without CAP_DAC_OVERRIDE root meets read-only files and folders as a bench user does.
+            var info = new ProcessStartInfo("setpriv") { UseShellExecute = false, ArgumentList = { "--bounding-set=-dac_override", "mono" } };
             info.ArgumentList.Add(Path.Combine(ExeDir, "USBTest.exe"));
             foreach (string a in args) info.ArgumentList.Add(a);
             info.Environment["MONO_IOMAP"] = "all";
@@ -58,6 +59,20 @@ namespace USBTest
             Assert.True(File.Exists(Path.Combine(dir, "usb2/a.bin")));
             Assert.Contains(Log(), l => l.EndsWith("info: 0 copy exception"));
             Assert.DoesNotContain(Log(), l => l.Contains("1 copy exception"));
+            Assert.EndsWith("Result: Test fail.", Log()[^1]);
+        }
+
+        [Fact]
+        public void ReadOnlySourceIsComparedAndReadOnlyDeviceWithEarlierCopyFails()
+        {
+            string source = Source(), usb1 = Device("usb1");
+            File.WriteAllText(Path.Combine(usb1, "a.bin"), "earlier");
+            File.SetUnixFileMode(usb1, UnixFileMode.UserRead | UnixFileMode.UserExecute);
+            File.SetUnixFileMode(Path.Combine(dir, "ref/a.bin"), UnixFileMode.UserRead);
+            Assert.Equal(0, Run("", "", "", source, "2", "USB1", usb1, "USB2", Device("usb2"), "Storage", dir + "/log.txt"));
+            Assert.Equal(File.ReadAllBytes(Path.Combine(dir, "ref/a.bin")), File.ReadAllBytes(Path.Combine(dir, "usb2/a.bin")));
+            Assert.Contains(Log(), l => l.EndsWith("info: 0 copy exception"));
+            Assert.DoesNotContain(Log(), l => l.Contains("1 compare fail"));
             Assert.EndsWith("Result: Test fail.", Log()[^1]);
         }
 
