@@ -21,8 +21,7 @@ namespace USBTest
         static int Run(params string[] args)
         {
             // Without CAP_DAC_OVERRIDE root meets read-only files and folders as a bench user does.
-            var info = new ProcessStartInfo("setpriv") { UseShellExecute = false, ArgumentList = { "--bounding-set=-dac_override", "mono" } };
-            info.ArgumentList.Add(Path.Combine(ExeDir, "USBTest.exe"));
+            var info = new ProcessStartInfo("setpriv") { UseShellExecute = false, ArgumentList = { "--bounding-set=-dac_override", "mono", Path.Combine(ExeDir, "USBTest.exe") } };
             foreach (string a in args) info.ArgumentList.Add(a);
             info.Environment["MONO_IOMAP"] = "all";
             using var p = Process.Start(info);
