@@ -8,7 +8,7 @@ namespace USBTest
     public partial class USBForm : Form
     {
         [DllImport("user32.dll")]
-        private static extern IntPtr FindWindowEx(int hwnd2, int hWnd2, string lpsz1, string lpsz2);
+        private static extern IntPtr FindWindowEx(int hwndParent, int hwndChildAfter, string lpszClass, string lpszWindow);
         [DllImport("user32.dll")]
         private static extern int GetWindowLong(IntPtr hwnd, int nIndex);
         [DllImport("user32.dll")]
@@ -145,14 +145,14 @@ namespace USBTest
         {
             // Shell_TrayWnd is the taskbar. It is taken out of topmost before this form goes
             // borderless, maximized and TopMost, so the form covers it.
-            IntPtr hwndMe = FindWindowEx(0, 0, "Shell_TrayWnd", "");
-            System.Console.WriteLine(hwndMe.ToString());
+            IntPtr hwndTaskbar = FindWindowEx(0, 0, "Shell_TrayWnd", "");
+            System.Console.WriteLine(hwndTaskbar.ToString());
 
             this.WindowState = System.Windows.Forms.FormWindowState.Normal;
 
             label_CheckRes.BackColor = System.Drawing.Color.White;
 
-            SetWindowPos(hwndMe, HWND_NOTOPMOST, 0, 0, 0, 0, SWP_SHOWWINDOW);
+            SetWindowPos(hwndTaskbar, HWND_NOTOPMOST, 0, 0, 0, 0, SWP_SHOWWINDOW);
 
             this.FormBorderStyle = FormBorderStyle.None;
             this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
