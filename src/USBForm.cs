@@ -70,8 +70,7 @@ namespace USBTest
         {
             // Strips quotes and square brackets anywhere in the text, so ["E:"] becomes E:. A null
             // argument throws.
-            string ret = str.Replace("\"", "").Replace("[", "").Replace("]", "");
-            return ret;
+            return str.Replace("\"", "").Replace("[", "").Replace("]", "");
         }
 
         /// <summary>
