@@ -45,18 +45,18 @@ namespace USBTest
         {
             Assembly myAssembly = null;
             Assembly executingAssembly = Assembly.GetExecutingAssembly();
-            AssemblyName[] assembly = executingAssembly.GetReferencedAssemblies();
+            AssemblyName[] referencedAssemblies = executingAssembly.GetReferencedAssemblies();
             // This is the parent of the startup folder plus Common, so D:\Tools\USBTest gives
             // D:\Tools\Common\.
             string sCommonHead = Application.StartupPath.Substring(0, Application.StartupPath.LastIndexOf('\\')) + "\\Common\\";
             string sDllPath = "";
 
-            foreach (AssemblyName loopVariable in assembly)
+            foreach (AssemblyName referencedName in referencedAssemblies)
             {
                 // Only assemblies this program references are redirected. They are matched by the
                 // simple name before the first comma, so version and key are ignored. Any other
                 // request returns null and fails as usual.
-                if (loopVariable.FullName.Substring(0, loopVariable.FullName.IndexOf(",")) == args.Name.Substring(0, args.Name.IndexOf(",")))
+                if (referencedName.FullName.Substring(0, referencedName.FullName.IndexOf(",")) == args.Name.Substring(0, args.Name.IndexOf(",")))
                 {
                     sDllPath = sCommonHead + args.Name.Substring(0, args.Name.IndexOf(",")) + ".dll";
                     break;
